@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Contract.Common;
+using Contract.DeviceResetLib;
+using Contract.DualDongleLib;
+using Ixtelin.Welbevia.Common;
+using Ixtelin.Welbevia.PairingControlsModels;
+using Ixtelin.Welbevia.PairingControlsVM.Interface;
+
+namespace Ixtelin.Welbevia.PairingControlsVM.Helper
+{
+    /// <summary>
+    /// Builds requests for the current device and forwards them to the background device service,
+    /// then reports outcomes through PairingStateMachine.
+    /// </summary>
+    public class PairingServiceClient : IPairingServiceClient
+    {
+        #region Fields
+
+        private IDualDongleClient dualDongleClient;
+
+        #endregion Fields
+
+        #region Ctor
+
+        public PairingServiceClient(IDualDongleClient dualDongleClient)
+        {
+            this.dualDongleClient = dualDongleClient;
+        }
+
+        #endregion Ctor
+
+        #region Methods
+
+        public async Task<DualDongle> GetCurrentDevicePairingInfo()
+        {
+            var device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
+            // This event is raised before the connection status is requested, so subscribers hear
+            // it on every status query regardless of the result.
+            PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.Pairingfailed);
+            return await dualDongleClient.GetDeviceConnectionStatus(device.Handle);
+        }
+
+        public async Task<bool> StartScanningDevices()
+        {
+            DualDongle dualDongles = new DualDongle()
+            {
+                Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
+            };
+
+            return await dualDongleClient.ScanDualDongleDevicesAsync(dualDongles);
+        }
+
+        public async Task<bool> StartPairingAsync(Device pairingDevice)
+        {
+            DualDongle dualDongles = new DualDongle()
+            {
+                Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
+                PairingStatus = DevicePairingStatus.Pair,
+                PairedDevices = new List<PairedDevice>()
+                {
+                    new PairedDevice()
+                    {
+                        // Only product and edition ID are sent; the service identifies the
+                        // peripheral from these two values.
+                        Product_ID = pairingDevice.Product_ID,
+                        Edition_ID = pairingDevice.Edition_ID
+                    }
+                }
+            };
+
+            var isPairingStarted = await dualDongleClient.PairDeviceAsync(dualDongles);
+
+            if (isPairingStarted)
+            {
+                // After a pairing request is accepted the receiver is reset; the two events that
+                // follow are raised in this order, so subscribers receive the success state and
+                // then the failed state.
+                ResetDevice();
+                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.PairedSuccessfully);
+                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.Pairingfailed);
+            }
+            return isPairingStarted;
+        }
+
+        public async Task<bool> StartUnpairingAsync(DongleDevice dongleDevice)
+        {
+            DualDongle dualDongles = new DualDongle()
+            {
+                Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
+                UnpairDevices = new List<UnPairDevice>()
+                {
+                    new UnPairDevice()
+                    {
+                        // Unpairing sends only the product ID, unlike pairing, which also sends
+                        // the edition ID.
+                        Product_ID = dongleDevice.Device.Product_ID
+                    }
+                }
+            };
+
+            var isUnpairingStarted = await dualDongleClient.UnpairDeviceAsync(dualDongles);
+            if (isUnpairingStarted)
+            {
+                // Same reset and event sequence as a successful pairing: success state first, then
+                // the failed state.
+                ResetDevice();
+                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.PairedSuccessfully);
+                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.Pairingfailed);
+                return isUnpairingStarted;
+            }
+
+            // Only a rejected unpair request raises UnpairingFailed; the caller also gets false
+            // and marks the entry failed.
+            PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.UnpairingFailed);
+            return isUnpairingStarted;
+        }
+
+        public void ResetDevice()
+        {
+            DeviceReset deviceReset = new DeviceReset()
+            {
+                Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
+                Type = DeviceResetType.Reset,
+                Option = DeviceResetOption.Now
+            };
+
+            // The reset call is not awaited, so the events after it may be raised before the reset
+            // finishes.
+            dualDongleClient.ResetDongle(deviceReset);
+        }
+
+        #endregion Methods
+    }
+}
