@@ -1,5 +1,4 @@
 using Contract.Common;
-using Contract.DeviceReset;
 using Contract.DualDongle;
 using Contract.DualDongleLib;
 using Ixtelin.Welbevia.Common;
