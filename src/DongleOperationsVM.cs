@@ -160,7 +160,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM
             deviceEventsClient = DeviceEventsClient.getInstance();
             deviceEventsClient.OnDevicePairingStatusChanged += DeviceEventsClient_OnDevicePairingStatusChanged;
             deviceEventsClient.OnDeviceScanningStatusChanged += DeviceEventsClient_OnDeviceScanningStatusChanged;
-
+            PairingStateMachine.OnPairingOperationStatusChanged += PairingStateMachine_OnPairingOperationStatusChanged;
         }
         #endregion
 
@@ -207,8 +207,6 @@ namespace Ixtelin.Welbevia.PairingControlsVM
         {
             deviceEventsClient.OnDevicePairingStatusChanged -= DeviceEventsClient_OnDevicePairingStatusChanged;
             deviceEventsClient.OnDeviceScanningStatusChanged -= DeviceEventsClient_OnDeviceScanningStatusChanged;
-            // This handler is removed here but never added in the shown code, so the removal has
-            // no effect unless it is subscribed elsewhere.
             PairingStateMachine.OnPairingOperationStatusChanged -= PairingStateMachine_OnPairingOperationStatusChanged;
         }
 

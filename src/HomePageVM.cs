@@ -121,8 +121,8 @@ namespace Ixtelin.Welbevia.PairingControlsVM
         #region "Constructor"
 
         /// <summary>
-        /// Subscribes to the static pairing state machine in the constructor; OnUnLoad does not
-        /// remove the handler, so the instance stays reachable through that static event.
+        /// Subscribes to the static pairing state machine in the constructor; OnUnLoad removes the
+        /// handler.
         /// </summary>
         public HomePageVM(IGetProductNameAndImageHelper productNameAndImageHelper, IPairingServiceClient pairingServiceClient)
         {
@@ -272,7 +272,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM
 
         public override void OnUnLoad()
         {
-
+            UnRegisterEvent();
         }
 
         private void PairingStateMachine_OnPairingOperationStatusChanged(PairingOperationState pairingOperationState)

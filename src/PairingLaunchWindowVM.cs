@@ -107,9 +107,6 @@ namespace Ixtelin.Welbevia.PairingControlsVM
 
             Initialize();
             InitializeCommands();
-            // The close request subscription is made once in the constructor, but both Unloaded
-            // and ClosePopUp remove it, so a window loaded again will not react to close requests.
-            RegisterEvent();
         }
         #endregion
 
@@ -134,6 +131,9 @@ namespace Ixtelin.Welbevia.PairingControlsVM
 
         public void OnLoad()
         {
+            // The close request subscription is made on every load, since Unloaded and ClosePopUp
+            // remove it.
+            RegisterEvent();
             // A new DongleOperationsVM is built on every load, so page state from an earlier
             // opening is discarded.
             DongleOperationsViewModel = new DongleOperationsVM(pairingClient, productNameAndImageHelper, dualDongleClient);

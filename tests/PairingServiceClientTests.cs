@@ -32,9 +32,9 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Tests
         public async Task StatusAnswersTheReceiversPairedDevices()
         {
             var client = new PairingServiceClient(Receiver.Start(new[] { Receiver.Paired(5, 2) }));
+            DualDongle status = null;
 
-            var status = await client.GetCurrentDevicePairingInfo();
-
+            Assert.Empty(await StatesRaisedBy(async () => status = await client.GetCurrentDevicePairingInfo()));
             Assert.Equal(Receiver.Dongle.Handle, status.Device.Handle);
             var paired = Assert.Single(status.PairedDevices);
             Assert.Equal(5u, paired.Product_ID);
@@ -45,12 +45,29 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Tests
         }
 
         [Fact]
+        public async Task AcceptedPairingResetsTheReceiverAndRaisesPairedSuccessfullyOnly()
+        {
+            var service = Receiver.Start(new PairedDevice[0], Receiver.InReach(5, 2));
+            var client = new PairingServiceClient(service);
+
+            var states = await StatesRaisedBy(() => client.StartPairingAsync(new Device() { Product_ID = 5, Edition_ID = 2 }));
+
+            Assert.Equal(PairingOperationState.PairedSuccessfully, Assert.Single(states));
+            Assert.Single(service.Resets);
+        }
+
+        [Fact]
         public async Task UnpairingRemovesThePairedDeviceAndResetsTheReceiver()
         {
             var service = Receiver.Start(new[] { Receiver.Paired(5, 2), Receiver.Paired(6, 1) });
             var client = new PairingServiceClient(service);
+            var unpaired = false;
 
-            Assert.True(await client.StartUnpairingAsync(new DongleDevice() { Device = new Device() { Product_ID = 5 } }));
+            var states = await StatesRaisedBy(async () =>
+                unpaired = await client.StartUnpairingAsync(new DongleDevice() { Device = new Device() { Product_ID = 5 } }));
+
+            Assert.True(unpaired);
+            Assert.Equal(PairingOperationState.UnpairingComplete, Assert.Single(states));
 
             var left = Assert.Single((await client.GetCurrentDevicePairingInfo()).PairedDevices);
             Assert.Equal(6u, left.Product_ID);

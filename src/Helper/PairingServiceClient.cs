@@ -35,9 +35,6 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
         public async Task<DualDongle> GetCurrentDevicePairingInfo()
         {
             var device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
-            // This event is raised before the connection status is requested, so subscribers hear
-            // it on every status query regardless of the result.
-            PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.Pairingfailed);
             return await dualDongleClient.GetDeviceConnectionStatus(device.Handle);
         }
 
@@ -73,12 +70,10 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
 
             if (isPairingStarted)
             {
-                // After a pairing request is accepted the receiver is reset; the two events that
-                // follow are raised in this order, so subscribers receive the success state and
-                // then the failed state.
+                // After a pairing request is accepted the receiver is reset and subscribers hear
+                // the success state.
                 ResetDevice();
                 PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.PairedSuccessfully);
-                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.Pairingfailed);
             }
             return isPairingStarted;
         }
@@ -102,11 +97,10 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
             var isUnpairingStarted = await dualDongleClient.UnpairDeviceAsync(dualDongles);
             if (isUnpairingStarted)
             {
-                // Same reset and event sequence as a successful pairing: success state first, then
-                // the failed state.
+                // The receiver is reset, and the home page and the window hear that unpairing
+                // completed.
                 ResetDevice();
-                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.PairedSuccessfully);
-                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.Pairingfailed);
+                PairingStateMachine.PairingOperationStatusChanged(PairingOperationState.UnpairingComplete);
                 return isUnpairingStarted;
             }
 
