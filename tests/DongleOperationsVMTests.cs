@@ -17,15 +17,12 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Tests
     {
         private StandInDualDongleClient service;
 
-        private PairingServiceClient client;
-
         private DongleOperationsVM operations;
 
         private void Open(params ScannedDevices[] inReach)
         {
             service = Receiver.Start(new[] { Receiver.Paired(1, 1) }, inReach);
-            client = new PairingServiceClient(service);
-            operations = new DongleOperationsVM(client, Receiver.Names(), service);
+            operations = new DongleOperationsVM(new PairingServiceClient(service), Receiver.Names(), service);
             DeviceEventsClient.getInstance().OnDeviceScanningStatusChanged += operations.DeviceEventsClient_OnDeviceScanningStatusChanged;
         }
 
