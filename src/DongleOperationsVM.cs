@@ -250,9 +250,8 @@ namespace Ixtelin.Welbevia.PairingControlsVM
                     CurrentPageVM = ScanPageVM;
                     break;
                 case DeviceScanningStatus.Completed:
-                    // A null list matches neither count check and falls through to the
-                    // multiple-device branch, where ForEach would throw on null.
-                    if (scannedDevices?.Count == 0)
+                    // A null list is treated like an empty one: no device found.
+                    if (scannedDevices == null || scannedDevices.Count == 0)
                     {
                         RzLogger.WriteLine("OnDeviceScanningStatusChanged Event for Paining, No Device Found, Going for Rescan");
                         CurrentPageVM = ReScanPageVM;

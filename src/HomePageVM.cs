@@ -142,6 +142,13 @@ namespace Ixtelin.Welbevia.PairingControlsVM
             // The success or unpair message stays visible for 10 seconds before the timer hides
             // it.
             _popupTimer.Interval = TimeSpan.FromMilliseconds(10000);
+            // The one Tick handler stops the timer, hides the message and resets the status.
+            _popupTimer.Tick += new EventHandler((object sender, EventArgs e) =>
+            {
+                ShouldMessagePopUpOpen = false;
+                _popupTimer.Stop();
+                PairingOperationStatus = PairingOperationState.None;
+            });
             RegisterEvent();
         }
 
@@ -243,14 +250,6 @@ namespace Ixtelin.Welbevia.PairingControlsVM
             // hidden when the first countdown ends.
             if (_popupTimer != null && !_popupTimer.IsEnabled)
             {
-                // A new Tick handler is added on every start and is never removed, so handlers
-                // pile up; each one stops the timer and resets the status.
-                _popupTimer.Tick += new EventHandler((object sender, EventArgs e) =>
-                {
-                    ShouldMessagePopUpOpen = false;
-                    _popupTimer.Stop();
-                    PairingOperationStatus = PairingOperationState.None;
-                });
                 _popupTimer.Start();
             }
         }

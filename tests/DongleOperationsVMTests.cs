@@ -62,6 +62,9 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Tests
             Scanned(DeviceScanningStatus.Completed);
             Assert.Same(operations.ReScanPageVM, operations.CurrentPageVM);
             Scanned(DeviceScanningStatus.Scanning);
+            operations.DeviceEventsClient_OnDeviceScanningStatusChanged(Receiver.Dongle, (uint)DeviceScanningStatus.Completed, 0, null);
+            Assert.Same(operations.ReScanPageVM, operations.CurrentPageVM);
+            Scanned(DeviceScanningStatus.Scanning);
             Scanned(DeviceScanningStatus.Error);
             Assert.Same(operations.ReScanPageVM, operations.CurrentPageVM);
         }
