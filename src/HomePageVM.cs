@@ -36,7 +36,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM
 
         private ObservableCollection<DongleDevice> pairedDevices= new ObservableCollection<DongleDevice>();
 
-        private DongleDevice selectedPairingDevice;
+        private DongleDevice selectedDongleDevice;
 
         /// <summary>
         /// Created anew on every OnLoad, so unpair state is not kept between loads.
@@ -59,10 +59,10 @@ namespace Ixtelin.Welbevia.PairingControlsVM
 
         public DongleDevice SelectedDongleDevice
         {
-            get { return selectedPairingDevice; }
+            get { return selectedDongleDevice; }
             set
             {
-                selectedPairingDevice = value;
+                selectedDongleDevice = value;
                 OnPropertyChanged(nameof(SelectedDongleDevice));
             }
         }
