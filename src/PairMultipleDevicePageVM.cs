@@ -122,7 +122,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM
         /// </summary>
         private void InitializeCommand()
         {
-            PairCommand = new RelayCommand(PairingDevice, CanPair);
+            PairCommand = new RelayCommand(PairDevice, CanPair);
             CancelCommand = new RelayCommand(Cancel);
         }
 
@@ -151,11 +151,11 @@ namespace Ixtelin.Welbevia.PairingControlsVM
         }
 
         /// <summary>
-        /// PairingDevice method is used to handle the Action Method for Pairing the devices that are scanned
-        /// This method will invoke 'StartPairingAsync' and with the appropriate DongleDevice defining the dievice to be paired
+        /// PairDevice method is used to handle the Action Method for Pairing the devices that are scanned
+        /// This method will invoke 'StartPairingAsync' and with the appropriate DongleDevice defining the device to be paired
         /// </summary>
         /// <param name="obj"></param>
-        private async void PairingDevice(object obj)
+        private async void PairDevice(object obj)
         {
             if (SelectedDongleDevice?.Device != null)
             {
