@@ -40,17 +40,17 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
 
         public async Task<bool> StartScanningDevices()
         {
-            DualDongle dualDongles = new DualDongle()
+            DualDongle dualDongle = new DualDongle()
             {
                 Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
             };
 
-            return await dualDongleClient.ScanDualDongleDevicesAsync(dualDongles);
+            return await dualDongleClient.ScanDualDongleDevicesAsync(dualDongle);
         }
 
         public async Task<bool> StartPairingAsync(Device pairingDevice)
         {
-            DualDongle dualDongles = new DualDongle()
+            DualDongle dualDongle = new DualDongle()
             {
                 Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
                 PairingStatus = DevicePairingStatus.Pair,
@@ -66,7 +66,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
                 }
             };
 
-            var isPairingStarted = await dualDongleClient.PairDeviceAsync(dualDongles);
+            var isPairingStarted = await dualDongleClient.PairDeviceAsync(dualDongle);
 
             if (isPairingStarted)
             {
@@ -80,7 +80,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
 
         public async Task<bool> StartUnpairingAsync(DongleDevice dongleDevice)
         {
-            DualDongle dualDongles = new DualDongle()
+            DualDongle dualDongle = new DualDongle()
             {
                 Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice),
                 UnpairDevices = new List<UnPairDevice>()
@@ -94,7 +94,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM.Helper
                 }
             };
 
-            var isUnpairingStarted = await dualDongleClient.UnpairDeviceAsync(dualDongles);
+            var isUnpairingStarted = await dualDongleClient.UnpairDeviceAsync(dualDongle);
             if (isUnpairingStarted)
             {
                 // The receiver is reset, and the home page and the window hear that unpairing
