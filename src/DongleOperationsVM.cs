@@ -255,12 +255,12 @@ namespace Ixtelin.Welbevia.PairingControlsVM
                     {
                         RzLogger.WriteLine("OnDeviceScanningStatusChanged Event for Paining, No Device Found, Going for Rescan");
                         CurrentPageVM = ReScanPageVM;
-                    }else if (scannedDevices?.Count == 1)
+                    }else if (scannedDevices.Count == 1)
                     {
                         // With exactly one device found, pairing starts automatically without
                         // asking the user to choose.
                         singleDeviceFound = true;
-                        var dievice = new Device()
+                        var pairingDevice = new Device()
                         {
                             Product_ID = scannedDevices.FirstOrDefault().Product_ID,
                             Edition_ID = scannedDevices.FirstOrDefault().Edition_ID,
@@ -272,14 +272,14 @@ namespace Ixtelin.Welbevia.PairingControlsVM
                         // to pairing.
                         var dongleDevice = new DongleDevice
                         {
-                            Device = dievice,
-                            DeviceName = productNameAndImageHelper.GetProductName(dievice),
-                            PluginImagePath = productNameAndImageHelper.GetPluginImagePath(dievice)
+                            Device = pairingDevice,
+                            DeviceName = productNameAndImageHelper.GetProductName(pairingDevice),
+                            PluginImagePath = productNameAndImageHelper.GetPluginImagePath(pairingDevice)
                         };
-                        RzLogger.WriteLine(string.Format("OnDeviceScanningStatusChanged Event for Paining, 1 Device  ProductID - {0}, Edition_ID - {1}, Layout - {2} Found Going for Auto Pairing", dievice.Product_ID, dievice.Edition_ID, dievice.Layout));
+                        RzLogger.WriteLine(string.Format("OnDeviceScanningStatusChanged Event for Paining, 1 Device  ProductID - {0}, Edition_ID - {1}, Layout - {2} Found Going for Auto Pairing", pairingDevice.Product_ID, pairingDevice.Edition_ID, pairingDevice.Layout));
                         // The page does not change here; the pairing status event that follows
                         // decides whether home or repair is shown.
-                        await pairingServiceClient.StartPairingAsync(dievice);
+                        await pairingServiceClient.StartPairingAsync(pairingDevice);
                     }
                     else
                     {
