@@ -143,12 +143,12 @@ namespace Ixtelin.Welbevia.PairingControlsVM
             // it.
             _popupTimer.Interval = TimeSpan.FromMilliseconds(10000);
             // The one Tick handler stops the timer, hides the message and resets the status.
-            _popupTimer.Tick += new EventHandler((object sender, EventArgs e) =>
+            _popupTimer.Tick += (sender, e) =>
             {
                 ShouldMessagePopUpOpen = false;
                 _popupTimer.Stop();
                 PairingOperationStatus = PairingOperationState.None;
-            });
+            };
             RegisterEvent();
         }
 
@@ -176,7 +176,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM
             var currentPairedDevices = await pairingServiceClient.GetCurrentDevicePairingInfo();
             // The collection is bound to the UI, so it must be changed on the dispatcher thread
             // after the service call returns.
-            Application.Current.Dispatcher.Invoke(new Action(() =>
+            Application.Current.Dispatcher.Invoke(() =>
             {
                 // A null response leaves the existing list untouched instead of clearing it.
                 if (currentPairedDevices?.PairedDevices != null)
@@ -215,7 +215,7 @@ namespace Ixtelin.Welbevia.PairingControlsVM
                     pairedDevices.Add(dongleDevice);
                 }
 
-            }));
+            });
         }
 
         #endregion
